@@ -64,7 +64,7 @@ public static class Program {
 			Console.WriteLine (string.Join (" ", Enumerable.Range (r, 8).Select (i => stars [i].enabled ? "*" : tiles [i].myImgState < 0 ? "." : tiles [i].myImgState + "")));
 		GameController gc = GameController.instance;
 		Console.WriteLine ("stage " + gc.stage + (Shown (comboLabel) ? ", " + comboLabel.text : "")
-			+ (gc.isFeverTime ? ", fever bg " + feverBg.uvRect.x.ToString ("0.##") : "") + (Shown (feverLabel) ? ", FEVER" : ""));
+			+ (gc.isFeverTime ? ", fever bg " + feverBg.uvRect.x.ToString ("0.##") : "") + (Shown (feverLabel) ? ", " + feverLabel.text : ""));
 	}
 
 	public static void Main() {
