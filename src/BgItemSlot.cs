@@ -30,10 +30,10 @@ public class BgItemSlot : MonoBehaviour {
 
 	public void resetImgState() {
 		for (int i = 0; i < DisDotArr.Length; i++) {
-			DisDotEanble (i, false);
+			DisDotEnable (i, false);
 		}
 		isImgClicked = false;
-		starImgEanble ();
+		starImgEnable ();
 	}
 
 	public void setBoxColEnable() {
@@ -41,11 +41,11 @@ public class BgItemSlot : MonoBehaviour {
 		boxCol.enabled = isEmpty;
 	}
 
-	public void DisDotEanble(int dIdx, bool isFlag) {
+	public void DisDotEnable(int dIdx, bool isFlag) {
 		DisDotArr [dIdx].enabled = isFlag;
 	}
 
-	public void starImgEanble() {
+	public void starImgEnable() {
 		StarImg.enabled = isImgClicked;
 		// Runs on every reset too, passing false, so the fever effect is cleared along with the
 		// star.
@@ -92,7 +92,7 @@ public class BgItemSlot : MonoBehaviour {
 			Vector3 pos = new Vector3 (x, y, transform.position.z);
 
 			isImgClicked = GameController.instance.matchCheckItemImg (pos);
-			starImgEanble ();
+			starImgEnable ();
 			GameController.instance.callFinishFever ();
 
 			// A tap with no match leaves isClicked false, so the cell can be tapped again.
